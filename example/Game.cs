@@ -85,7 +85,16 @@ public static class Game
     var roots = Obj("Roots", 0, -3);
     var waves = Enumerable.Range(0, 4).Select(i => Obj("Root Wave " + i, 0, -3 - i, roots, i == 0)).ToArray();
     Set(roots.AddComponent<RootScript>(), "spawnPoints", waves.ToList());
+    var rock = Obj("Rock");
+    rock.AddComponent<BoxCollider2D>();
+    rock.AddComponent<RockScript>();
+    var box = Obj("Rock Minigame Container");
+    var areas = Enumerable.Range(0, 9).Select(i => Obj("Spawn Area " + i, i % 3 * 2 - 2, i / 3 * 1.5f - 1.5f, box)).ToArray();
+    Set(box.AddComponent<RockMinigameScript>(), "rock", rock, "spawnAreas", areas);
+    Player.Prefab(rock);
+    Player.Prefab(box);
     var rocks = Enumerable.Range(1, 3).Select(i => Obj("Rock " + i, 4 * i - 8, -8)).ToArray();
+    foreach (var r in rocks) Set(r.AddComponent<RockScript>(), "rockMinigame", box).gameObject.AddComponent<BoxCollider2D>();
 
     var wires = Obj("Wire Game", 5, 6);
     var wire = Enumerable.Range(1, 3).Select(i => Obj("Wire " + i, 4, 8 - i, wires)).ToArray();
@@ -126,7 +135,7 @@ public static class Game
   }
 
   static void Show() {
-    Console.WriteLine($"scene {Player.scene}, timeScale {Time.timeScale}, cursor {(Cursor.visible ? "visible" : "hidden")} {Cursor.lockState}");
+    Console.WriteLine($"scene {Player.scene}, timeScale {Time.timeScale}, cursor visible {Cursor.visible} {Cursor.lockState}");
     foreach (var g in Player.objects.Where(g => g.activeInHierarchy))
       Console.WriteLine($"  {g.name} {g.transform.position} layer {g.layer}" + string.Concat(g.GetComponents<Component>().Skip(1).Select(c =>
         $"; {c.GetType().Name} " + string.Join(" ", c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => f.Name + "=" + Text(f.GetValue(c)))))));

@@ -163,4 +163,21 @@ public class GameTests
     Assert.Contains("log: Treebo (UnityEngine.GameObject)", Run("press Play", "mouse 800 300", "down"));
     Assert.DoesNotContain("log:", Run("up", "mouse 100 900", "down"));
   }
+
+  [Fact]
+  public void ARockOpensTheMinigameAndPickingItsRocksClosesIt() {
+    Run("press Play", "press Screen Down", "key p", "mouse 800 203", "down");
+    Assert.Empty(Named("Rock Minigame Container(Clone)"));
+    Run("press Resume", "up", "down", "up");
+    var rocks = Named("Rock(Clone)");
+    Assert.InRange(rocks.Length, 4, 9);
+    Assert.Equal(rocks.Length, rocks.Select(r => r.transform.position.ToString()).Distinct().Count());
+    Assert.All(rocks, r => Assert.Equal("Rock Minigame Container(Clone)", r.transform.parent.gameObject.name));
+    Assert.Equal(new[] { false, false, false }, Interactable);
+    foreach (var p in rocks.Select(r => r.transform.position))
+      Run(FormattableString.Invariant($"mouse {800 + p.x * 100} {500 + (p.y + 5.03f) * 100}"), "down", "up");
+    Assert.Empty(Named("Rock Minigame Container(Clone)"));
+    Assert.All(Gm.rocks, r => Assert.Equal(0, r.layer));
+    Assert.Equal(new[] { true, true, true }, Interactable);
+  }
 }
