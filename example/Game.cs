@@ -96,10 +96,8 @@ public static class Game
     var rocks = Enumerable.Range(1, 3).Select(i => Obj("Rock " + i, 4 * i - 8, -8)).ToArray();
     foreach (var r in rocks) Set(r.AddComponent<RockScript>(), "rockMinigame", box).gameObject.AddComponent<BoxCollider2D>();
 
-    var wires = Obj("Wire Game", 5, 6);
-    var wire = Enumerable.Range(1, 3).Select(i => Obj("Wire " + i, 4, 8 - i, wires)).ToArray();
-    var spot = Enumerable.Range(1, 3).Select(i => Obj("Spawn " + i, 6, 8 - i, wires)).ToArray();
-    Set(wires.AddComponent<WireGameScript>(), "wire1", wire[0], "wire2", wire[1], "wire3", wire[2], "spawn1", spot[0], "spawn2", spot[1], "spawn3", spot[2]);
+    var wires = Obj("Wire Game", 5, 6).AddComponent<WireGameScript>();
+    foreach (var n in new[] { "wire1", "wire2", "wire3", "spawn1", "spawn2", "spawn3" }) Set(wires, n, Obj(n, n[0] == 'w' ? 4 : 6, 8 - n[^1] + '0', wires.gameObject));
     Obj("Test").AddComponent<test>();
 
     foreach (var step in new[] { "PotToSap", "SapToAlive", "AliveToThrive" }) Button(step, switcher, step, canvas);
@@ -138,7 +136,7 @@ public static class Game
     Console.WriteLine($"scene {Player.scene}, timeScale {Time.timeScale}, cursor visible {Cursor.visible} {Cursor.lockState}");
     foreach (var g in Player.objects.Where(g => g.activeInHierarchy))
       Console.WriteLine($"  {g.name} {g.transform.position} layer {g.layer}" + string.Concat(g.GetComponents<Component>().Skip(1).Select(c =>
-        $"; {c.GetType().Name} " + string.Join(" ", c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => f.Name + "=" + Text(f.GetValue(c)))))));
+        $"; {c.GetType().Name} " + string.Join(" ", c.GetType().GetFields().Select(f => f.Name + "=" + Text(f.GetValue(c)))))));
   }
 
   static string Text(object v) => v switch {

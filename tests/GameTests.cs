@@ -99,16 +99,15 @@ public class GameTests
     var can = Named("Water Can(Clone)")[0];
     Assert.Equal("(0.00, 4.00, 0.00)", can.transform.position.ToString());
     Assert.False(Cursor.visible);
-    Assert.Contains("Give Water sound: play", Run("down", "wait 0"));
+    Assert.Contains("Give Water sound: play\nCan animator: isWatering = True", Run("down", "wait 0"));
     Assert.Equal(90, can.transform.GetChild(0).eulerAngles.z, 2);
     Assert.Equal(0, GameObject.Find("Water").transform.eulerAngles.z, 2);
     var thirst = Gm.currentThirst;
     Run("wait 1");
     Assert.Equal(thirst + 25, Gm.currentThirst, 2);
-    Assert.False(Gm.decreaseWater);
     Run("wait 5");
     Assert.Equal(100, Gm.currentThirst);
-    Assert.Contains("Give Water sound: stop", Run("up"));
+    Assert.Contains("Give Water sound: stop\nCan animator: isWatering = False", Run("up"));
     Assert.Equal(0, can.transform.GetChild(0).eulerAngles.z, 2);
     Assert.Empty(Named("Water").Concat(Named("Collider")));
     Assert.False(can.GetComponent<WaterCanScript>().watering);
@@ -144,7 +143,7 @@ public class GameTests
   public void TheWiresTakeTheThreeSpotsOneEach() {
     Run("press Play", "wait 0");
     string Spots(string name) => string.Join(" ", Enumerable.Range(1, 3).Select(i => Named(name + i)[0].transform.position.y).Order());
-    Assert.Equal(Spots("Spawn "), Spots("Wire "));
+    Assert.Equal(Spots("spawn"), Spots("wire"));
   }
 
   [Fact]

@@ -85,7 +85,7 @@ namespace UnityEngine
   }
 
   // An orthographic camera on a screen of pixelWidth by pixelHeight, 2 * orthographicSize units high.
-  public class Camera : Behaviour
+  public class Camera : Component
   {
     public const float pixelWidth = 1600, pixelHeight = 1000;
     public float orthographicSize = 5;
@@ -106,7 +106,7 @@ namespace UnityEngine
     public Vector3 size = new(1, 1, 1);
   }
 
-  public class Collider2D : Behaviour
+  public class Collider2D : Component
   {
     public Vector3 size = new(1, 1, 0);
   }
@@ -124,20 +124,20 @@ namespace UnityEngine
     }
   }
 
-  public class Animator : Behaviour
+  public class Animator : Component
   {
     public void SetTrigger(string name) => Console.WriteLine($"{this.name} animator: trigger {name}");
     public void SetBool(string name, bool value) => Console.WriteLine($"{this.name} animator: {name} = {value}");
   }
 
-  public class AudioSource : Behaviour
+  public class AudioSource : Component
   {
     public void Play() => Console.WriteLine(name + " sound: play");
     public void Stop() => Console.WriteLine(name + " sound: stop");
     public void Pause() => Console.WriteLine(name + " sound: pause");
   }
 
-  public class Canvas : Behaviour { }
+  public class Canvas : Component { }
 
   public class RectTransform : Component
   {
@@ -148,14 +148,14 @@ namespace UnityEngine
 namespace UnityEngine.UI
 {
   // What a click calls: the method named onClick on target, as the scene wires it.
-  public class Button : Behaviour
+  public class Button : Component
   {
     public bool interactable = true;
     public Component target;
     public string onClick;
   }
 
-  public class Slider : Behaviour
+  public class Slider : Component
   {
     public float value;
   }
@@ -172,5 +172,5 @@ namespace UnityEngine.SceneManagement
 
 namespace TMPro
 {
-  public class TextMeshProUGUI : UnityEngine.Behaviour { }
+  public class TextMeshProUGUI : UnityEngine.Component { }
 }

@@ -94,8 +94,7 @@ namespace UnityEngine
     public T GetComponent<T>() => gameObject.GetComponent<T>();
   }
 
-  public class Behaviour : Component { }
-  public class MonoBehaviour : Behaviour { }
+  public class MonoBehaviour : Component { }
 
   public class Transform : Component
   {
@@ -169,13 +168,13 @@ namespace UnityEngine
       fresh.ForEach(b => Send(b, "Start"));
 
       var cols = Active<Collider2D>();
-      var now = cols.SelectMany(a => cols.Where(b => a != b && Overlap(a, b)).Select(b => (a, b))).ToList();
+      var now = cols.SelectMany(a => cols.Where(b => a != b && Inside(a, a.size + b.size, b.transform.position)).Select(b => (a, b))).ToList();
       foreach (var (a, b) in now.Except(touching)) Tell(a, "OnTriggerEnter2D", b);
       foreach (var (a, b) in touching.Except(now).Where(p => p.Item1 != null)) Tell(a, "OnTriggerExit2D", b);
       touching = now;
 
-      var mouse = Camera.main?.ScreenToWorldPoint(Input.mousePosition);
-      if (Input.mouse == 1 && mouse is Vector3 m) {
+      if (Input.mouse == 1) {
+        var m = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         var hit = cols.OrderBy(c => c.transform.position.z).FirstOrDefault(c => Inside(c, c.size, m));
         hit?.gameObject.comps.OfType<MonoBehaviour>().ToList().ForEach(b => Send(b, "OnMouseDown"));
       }
@@ -219,11 +218,6 @@ namespace UnityEngine
     static void Tell(Collider2D c, string message, Collider2D other) {
       for (var t = c.transform; t != null; t = t.parent)
         foreach (var b in t.gameObject.comps.OfType<MonoBehaviour>()) Send(b, message, other);
-    }
-
-    static bool Overlap(Collider2D a, Collider2D b) {
-      Vector3 p = a.transform.position, q = b.transform.position;
-      return Math.Abs(p.x - q.x) * 2 < a.size.x + b.size.x && Math.Abs(p.y - q.y) * 2 < a.size.y + b.size.y;
     }
 
     internal static bool Inside(Component c, Vector3 size, Vector3 p) {
