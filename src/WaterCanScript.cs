@@ -82,6 +82,8 @@ public class WaterCanScript : MonoBehaviour
     // Escape removes the can; OnDestroy restores the normal cursor.
     if(Input.GetKeyDown("escape")) //if player presses escape while they have water can as cursor
     {
+      gm.giveWater.Stop(); // the can may go while pouring
+      gm.decreaseWater = true; // and thirst drains again
       Destroy(this.gameObject); // destroy the water can
     }
     }
