@@ -71,7 +71,7 @@ public static class Game
 
     var canvas = Obj("Canvas");
     Set(canvas.AddComponent<RectTransform>(), "rect", new Rect { width = UnityEngine.Camera.pixelWidth, height = UnityEngine.Camera.pixelHeight });
-    Set(canvas.AddComponent<prperper>(), "CanvasUIElement", canvas.AddComponent<Canvas>());
+    Set(canvas.AddComponent<CanvasSizeLogger>(), "CanvasUIElement", canvas.AddComponent<Canvas>());
     var bar = Obj("Thirst Bar", 0, 0, canvas);
     Set(bar.AddComponent<HealthBar>(), "slider", Set(bar.AddComponent<Slider>(), "value", 100f));
 

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 //didn't end up using this but it could be useful for designers for pause menu position
 
-public class prperper : MonoBehaviour
+public class CanvasSizeLogger : MonoBehaviour
 {
     /// <summary>
     /// Must be assigned in the inspector or Start throws.
